@@ -81,6 +81,7 @@ public class AdMobMediumRectangleCode : MonoBehaviour
         }
 
         BannerView rectangle = new BannerView(adUnitId, AdSize.MediumRectangle, (int)x, (int)y);
+        rectangle.OnAdLeavingApplication += HandleOnAdLeavingApplication;
 
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();

@@ -1,5 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
 using UnityEngine;
 
 /// <summary>
@@ -81,6 +85,116 @@ public class ConnectionCode : MonoBehaviour
     }
 
     /////////////////////////////////////////////////////////////////////////
+
+    /// <summary>
+    /// Starts the settings download; connection_status turns to CONNECTION_SUCCESS once DataCode
+    /// holds the data, or to CONNECTION_ERROR.
+    /// </summary>
+    public void startConnection()
+    {
+        connection_status = CONNECTION_START;
+        resetConnectionProgress();
+        StartCoroutine(connection());
+    }
+
+    IEnumerator connection()
+    {
+        // The scene may point the download at another address, such as a server on this machine.
+        string url = (urls != null && urls.Length > 0 && urls[0] != string.Empty) ? urls[0] : API_DATA_TABLE;
+        WWW www = new WWW(url);
+
+        yield return startWWWTimeout(www, 10.0f);
+
+        if (www.isDone && string.IsNullOrEmpty(www.error) && setData(www.text))
+        {
+            connection_status = CONNECTION_SUCCESS;
+        }
+        else
+        {
+            Debug.Log("www error:" + (www.isDone ? www.error : "timeout") + " " + url);
+            connection_status = CONNECTION_ERROR;
+        }
+    }
+
+    /// <summary>
+    /// Keys naming a DataCode static field replace it, DATA_TABLE's rows fill the stage table by
+    /// DataCodeRow column names, and the whole is kept for setQA. False when the data can't be read.
+    /// </summary>
+    bool setData(string text)
+    {
+        try
+        {
+            var dict = toObject(JsonDocument.Parse(text).RootElement) as Dictionary<string, object>;
+
+            foreach (KeyValuePair<string, object> pair in dict)
+            {
+                FieldInfo field = typeof(DataCode).GetField(pair.Key, BindingFlags.Public | BindingFlags.Static);
+                if (field == null)
+                {
+                    continue;
+                }
+                if (pair.Key == "DATA_TABLE")
+                {
+                    var rows = (List<object>)pair.Value;
+                    for (int i = 0; i < rows.Count; i++)
+                    {
+                        var row = (Dictionary<string, object>)rows[i];
+                        foreach (DataCodeRow column in System.Enum.GetValues(typeof(DataCodeRow)))
+                        {
+                            object value;
+                            DataCode.DATA_TABLE[i * DataCode.DATA_TABLE_ROW + (int)column] = row.TryGetValue(column.ToString(), out value) ? System.Convert.ToString(value, CultureInfo.InvariantCulture) : string.Empty;
+                        }
+                    }
+                }
+                else if (field.FieldType == typeof(int[]))
+                {
+                    // The array keeps its length; extra values are left out.
+                    var values = (List<object>)pair.Value;
+                    var array = (int[])field.GetValue(null);
+                    for (int i = 0; i < values.Count && i < array.Length; i++)
+                    {
+                        array[i] = System.Convert.ToInt32(values[i], CultureInfo.InvariantCulture);
+                    }
+                }
+                else
+                {
+                    field.SetValue(null, System.Convert.ChangeType(pair.Value, field.FieldType, CultureInfo.InvariantCulture));
+                }
+            }
+
+            keep_dict_qa = dict;
+            return true;
+        }
+        catch (System.Exception e)
+        {
+            Debug.Log("data error:" + e.Message);
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// JSON as Dictionary&lt;string, object&gt;, List&lt;object&gt;, string, long, double and bool.
+    /// </summary>
+    static object toObject(JsonElement element)
+    {
+        switch (element.ValueKind)
+        {
+            case JsonValueKind.Object:
+                return element.EnumerateObject().ToDictionary(p => p.Name, p => toObject(p.Value));
+            case JsonValueKind.Array:
+                return element.EnumerateArray().Select(toObject).ToList();
+            case JsonValueKind.String:
+                return element.GetString();
+            case JsonValueKind.Number:
+                long number;
+                return element.TryGetInt64(out number) ? (object)number : element.GetDouble();
+            case JsonValueKind.True:
+            case JsonValueKind.False:
+                return element.GetBoolean();
+            default:
+                return null;
+        }
+    }
 
     public void setQA(int index)
     {

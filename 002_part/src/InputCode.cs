@@ -115,6 +115,11 @@ public class InputCode : MonoBehaviour {
 	Camera Camera;
 	int input_type;
 
+	public enum INPUT_TYPE {
+		TYPE_TOUCH,
+		TYPE_MOUSE
+	}
+
 	void Start () {
 
 		// Only the touch branch runs unless input_type is set to TYPE_MOUSE.

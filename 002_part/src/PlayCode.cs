@@ -782,11 +782,13 @@ public class PlayCode : MonoBehaviour
             {
                 SoundCode.playSE(0, true);
                 // Undoes the most recently filled slot. show_word_last_index is only updated on
-                // placement, so after one undo it still points at the slot just emptied. A second
-                // NO tap then targets an unused slot and frees input tile 0 again through the
-                // reset index.
-                setShowToInputWord(show_word_last_index);
-                checkFix();
+                // placement, so after one undo it still points at the slot just emptied; the guard
+                // keeps a second NO tap from freeing input tile 0 through that slot's reset index.
+                if(show_word_status[show_word_last_index] == WORD_USE)
+                {
+                    setShowToInputWord(show_word_last_index);
+                    checkFix();
+                }
             }
 
             //-------------------------------------------------
