@@ -291,9 +291,17 @@ namespace UnityEngine
         public static int Range(int min, int max) { return random.Next(min, max); }
     }
 
+    /// <summary>Printed; a message repeated frame after frame shows once, as the console's Collapse.</summary>
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine(message); }
+        static string last;
+
+        public static void Log(object message)
+        {
+            string text = Convert.ToString(message);
+            if (text != last) Console.WriteLine(text);
+            last = text;
+        }
     }
 
     public static class Time
