@@ -3,6 +3,7 @@
 // Every button has a BoxCollider2D of its own spot on the screen.
 using System;
 using System.Reflection;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using ZucksAdNetwork;
@@ -17,6 +18,7 @@ public static class Scene
     public static void Build(string dataUrl, string prefsFile)
     {
         Engine.Reset();
+        BannerView.views.Clear();
         PlayerPrefs.Open(prefsFile);
 
         // Prefabs are assets, not part of the scene: they wait under an inactive root.

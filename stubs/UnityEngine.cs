@@ -530,9 +530,15 @@ namespace UnityEngine
         /// <summary>What the scripts threw; the engine logs it and goes on with the frame.</summary>
         public static readonly List<Exception> exceptions = new List<Exception>();
 
-        /// <summary>Empties the scene and sets the clock back, for a new start.</summary>
+        /// <summary>A new start: the old scene's objects are gone (as at an app's end, with no
+        /// OnDestroy), and the clock is set back.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear(); invokes.Clear(); coroutines.Clear(); exceptions.Clear();
             Input.touches = new Touch[0];
             Time.time = 0;
