@@ -106,7 +106,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null)
         {
             bool received = false;
-            foreach (Component c in components.ToList())
+            foreach (MonoBehaviour c in components.OfType<MonoBehaviour>().ToList())
             {
                 received |= Engine.Call(c, methodName, value);
             }
@@ -613,10 +613,10 @@ namespace UnityEngine
             objects.Remove(go);
         }
 
-        /// <summary>Calls a method by name, private ones too, with no argument or the one given.</summary>
+        /// <summary>Calls a script's method by name, private ones too, with no argument or the one given.</summary>
         internal static bool Call(object target, string methodName, object value)
         {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            for (Type t = target.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
             {
                 MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length <= 1);

@@ -241,8 +241,11 @@ public class JobTests : GameTest
         Assert.Contains("[Tenjin] connect YOUR_TENJIN_API_KEY", Output);
 
         Engine.Pause(true);
-        Engine.Pause(false);
         Assert.Contains("[Igaworks] session end", Output);
+        Assert.DoesNotContain("session start", Output);
+        Assert.Single(Output.Split("[Tenjin] connect").Skip(1));
+
+        Engine.Pause(false);
         Assert.Contains("[Igaworks] session start\n[Igaworks] live ops resume", Output);
         Assert.Equal(2, Output.Split("[Tenjin] connect").Length - 1);
 
