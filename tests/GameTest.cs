@@ -40,6 +40,11 @@ public abstract class GameTest : IDisposable
         {
             text = System.Text.RegularExpressions.Regex.Replace(text, "\"" + change[0] + "\":[^,]*", "\"" + change[0] + "\":" + change[1]);
         }
+        return StartOn(text);
+    }
+
+    protected MainProcessCode StartOn(string text)
+    {
         File.WriteAllText(data, text);
         Scene.Build(new Uri(data).AbsoluteUri, prefs);
         Player.Frames(Player.Settle);

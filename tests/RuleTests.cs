@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -49,6 +50,34 @@ public class RuleTests : GameTest
         Spell(4, 0, 7);
         Tap("YES", "YES1");
         Assert.Equal(new[] { 2, 2, 0 }, main.data_clear.Take(3));
+    }
+
+    [Fact]
+    public void TheFortiethClearReportsRetention()
+    {
+        JsonNode master = JsonNode.Parse(File.ReadAllText(GameTest.master));
+        JsonArray rows = new JsonArray();
+        for (int i = 0; i < 41; i++)
+        {
+            JsonNode row = JsonNode.Parse(master["DATA_TABLE"][0].ToJsonString());
+            row["STAGE_ID"] = i;
+            rows.Add(row);
+        }
+        master["DATA_TABLE"] = rows;
+        master["STAGE_MAX"] = 41;
+        File.WriteAllText(prefs, "{\"data_clear\":\"" + string.Concat(Enumerable.Repeat("2,", 38)) + "1,1\"}");
+        StartOn(master.ToJsonString());
+        Tap("START");
+
+        Player.Cell(38);
+        Spell(4, 0, 7);
+        Tap("YES", "YES1");
+        Assert.DoesNotContain("retention", Output);
+
+        Player.Cell(39);
+        Spell(4, 0, 7);
+        Tap("YES", "YES1");
+        Assert.Contains("[Igaworks] retention 40clear", Output);
     }
 
     [Fact]
