@@ -19,6 +19,13 @@ public abstract class GameTest : IDisposable
     protected readonly string prefs = Temp();
     protected readonly string data = Temp();
 
+    /// <summary>
+    /// The scripts' statics live for the whole test run, as for one run of the app. MenuCode sizes
+    /// its cells from STAGE_MAX at its first use: that is done here, before any test's download
+    /// changes STAGE_MAX, so a test with more stages than an earlier one still fits.
+    /// </summary>
+    static GameTest() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(MenuCode).TypeHandle); }
+
     protected GameTest() { Console.SetOut(output); }
 
     static string Temp() { return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"); }

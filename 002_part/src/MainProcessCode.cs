@@ -22,9 +22,9 @@ public class MainProcessCode : MonoBehaviour
     public int sub_state;
     public float wait_timer;
 
-    // セーブデータ
-    public int[] data_clear = new int[DataCode.STAGE_MAX];
-    public int[] data_hint = new int[DataCode.STAGE_MAX];
+    // セーブデータ (one a row of the stage table)
+    public int[] data_clear = new int[DataCode.DATA_TABLE.Length / DataCode.DATA_TABLE_ROW];
+    public int[] data_hint = new int[DataCode.DATA_TABLE.Length / DataCode.DATA_TABLE_ROW];
     public int data_hint_count;
     public float data_volume = 1.0f;
     public int data_line_keyward;
