@@ -32,15 +32,17 @@ public static class Player
         string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
         string word = words.Length > 0 ? words[0] : string.Empty;
         string rest = words.Length > 1 ? words[1] : string.Empty;
+        float number = 0;
+        if ((word == "cell" || word == "wait") && !float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number)) word = "?";
         switch (word)
         {
             case "": break;
             case "tap": if (rest == string.Empty) TapEmpty(); else if (!Tap(rest)) Console.WriteLine("no " + rest + " on screen"); break;
-            case "cell": if (!Cell(int.Parse(rest))) Console.WriteLine("no cell " + rest + " on screen"); break;
+            case "cell": if (!Cell((int)number)) Console.WriteLine("no cell " + rest + " on screen"); break;
             case "type": if (!Type(rest)) Console.WriteLine("no text field on screen"); break;
             case "dialog": if (!Dialog(rest == "yes")) Console.WriteLine("no dialog on screen"); break;
             case "adtap": if (!AdTap()) Console.WriteLine("no rectangle ad on screen"); break;
-            case "wait": Frames(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); break;
+            case "wait": Frames(number); break;
             case "show": Console.Write(Show()); break;
             case "pause": Engine.Pause(true); Frames(Settle); break;
             case "resume": Engine.Pause(false); Frames(Settle); break;
