@@ -45,6 +45,9 @@ public class MainProcessCode : MonoBehaviour
     private MenuCode menuCode;
     private PlayCode playCode;
     private MissCode missCode;
+    private GameObject rectangleObject;
+    private GameObject igaworksObject;
+    private FirebaseAnalyticsCode firebaseAnalyticsCode;
 
     /// <summary>
     /// The state whose init() runs once wait_timer has run out; STATE_NULL when none waits.
@@ -64,6 +67,9 @@ public class MainProcessCode : MonoBehaviour
         menuCode = GameObject.Find("System/MenuCode").GetComponent<MenuCode>();
         playCode = GameObject.Find("System/PlayCode").GetComponent<PlayCode>();
         missCode = GameObject.Find("System/MissCode").GetComponent<MissCode>();
+        rectangleObject = GameObject.Find("AdMobMediumRectangleCode");
+        igaworksObject = GameObject.Find("IgaworksAndroidInit");
+        firebaseAnalyticsCode = GameObject.Find("FirebaseAnalyticsCode").GetComponent<FirebaseAnalyticsCode>();
 
         loadData();
         SoundCode.setBGMVolume(data_volume);
@@ -152,7 +158,7 @@ public class MainProcessCode : MonoBehaviour
             GameObject.Find("AdMobBannerCode").SendMessage("ShowBanner");
         }
 
-        GameObject.Find("IgaworksAndroidInit").SendMessage("init");
+        igaworksObject.SendMessage("init");
 
         setChangeState(STATE_INTRO, 0);
     }
@@ -234,7 +240,7 @@ public class MainProcessCode : MonoBehaviour
             }
             if (count == 40)
             {
-                GameObject.Find("IgaworksAndroidInit").SendMessage("retention");
+                igaworksObject.SendMessage("retention");
             }
         }
 
@@ -379,29 +385,29 @@ public class MainProcessCode : MonoBehaviour
     //================================================
     public void firebasePlayStage(int stage)
     {
-        GameObject.Find("FirebaseAnalyticsCode").GetComponent<FirebaseAnalyticsCode>().AnalyticsSend("play_stage,stage," + stage);
+        firebaseAnalyticsCode.AnalyticsSend("play_stage,stage," + stage);
     }
 
     void firebaseRectangle()
     {
-        GameObject.Find("FirebaseAnalyticsCode").GetComponent<FirebaseAnalyticsCode>().AnalyticsSend("tap_rectangle,stage," + (stage_selected + first_index + 1));
+        firebaseAnalyticsCode.AnalyticsSend("tap_rectangle,stage," + (stage_selected + first_index + 1));
     }
 
     void firebaseCountRectangle()
     {
         rectangle_count++;
-        GameObject.Find("FirebaseAnalyticsCode").GetComponent<FirebaseAnalyticsCode>().AnalyticsSend("count_rectangle,count," + rectangle_count);
+        firebaseAnalyticsCode.AnalyticsSend("count_rectangle,count," + rectangle_count);
     }
 
     void OnApplicationPause(bool pause)
     {
         if (pause)
         {
-            GameObject.Find("IgaworksAndroidInit").SendMessage("suspend");
+            igaworksObject.SendMessage("suspend");
         }
         else
         {
-            GameObject.Find("IgaworksAndroidInit").SendMessage("resume");
+            igaworksObject.SendMessage("resume");
         }
     }
 
@@ -423,8 +429,8 @@ public class MainProcessCode : MonoBehaviour
 
         for (i = 0; i < 4; i++)
         {
-            GameObject.Find("AdMobMediumRectangleCode").SendMessage("DestroyMediumRectangle", i);
-            GameObject.Find("AdMobMediumRectangleCode").SendMessage("SetMediumRectangle", i);
+            rectangleObject.SendMessage("DestroyMediumRectangle", i);
+            rectangleObject.SendMessage("SetMediumRectangle", i);
         }
     }
 
@@ -445,11 +451,11 @@ public class MainProcessCode : MonoBehaviour
                 trap_counts[index] = 0;
                 trap_index = index;
                 trap_timer = time;
-                GameObject.Find("AdMobMediumRectangleCode").SendMessage("ShowMediumRectangle", index + 2);
+                rectangleObject.SendMessage("ShowMediumRectangle", index + 2);
                 return;
             }
         }
-        GameObject.Find("AdMobMediumRectangleCode").SendMessage("ShowMediumRectangle", index);
+        rectangleObject.SendMessage("ShowMediumRectangle", index);
     }
 
     void updateRectangle()
@@ -459,8 +465,8 @@ public class MainProcessCode : MonoBehaviour
             trap_timer -= Time.deltaTime;
             if (trap_timer <= 0.0f)
             {
-                GameObject.Find("AdMobMediumRectangleCode").SendMessage("HideMediumRectangle", trap_index + 2);
-                GameObject.Find("AdMobMediumRectangleCode").SendMessage("ShowMediumRectangle", trap_index);
+                rectangleObject.SendMessage("HideMediumRectangle", trap_index + 2);
+                rectangleObject.SendMessage("ShowMediumRectangle", trap_index);
             }
         }
     }
@@ -472,7 +478,7 @@ public class MainProcessCode : MonoBehaviour
         trap_timer = 0.0f;
         for (i = 0; i < 4; i++)
         {
-            GameObject.Find("AdMobMediumRectangleCode").SendMessage("HideMediumRectangle", i);
+            rectangleObject.SendMessage("HideMediumRectangle", i);
         }
     }
 
