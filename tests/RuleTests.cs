@@ -158,5 +158,6 @@ public class RuleTests : GameTest
         Tap("YES", "YES1", "CLOSE", "ANSWER");
         Player.Frames(1);
         Assert.Equal(DataCode.STAGE_CLEAR, main.data_clear[1]);
+        Assert.DoesNotContain("ad: 300x250", Screen);
     }
 }

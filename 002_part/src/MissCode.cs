@@ -380,6 +380,7 @@ public class MissCode : MonoBehaviour{
 				// survey confirmation is shown.
 				if(DataCode.USE_LINE == 1){
 					if(mainProcessCode.data_line_keyward == 1){
+						mainProcessCode.hideRectangle();
 						mainProcessCode.setChangeState(mainProcessCode.STATE_SUCCESS, 1);
 					}else{
 						popupLine1 = true;
