@@ -170,7 +170,19 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time)
         {
-            Engine.invokes.Add(new KeyValuePair<float, Action>(Time.time + time, () => Engine.Call(this, methodName, null)));
+            Engine.invokes.Add(new KeyValuePair<float, Action>(Time.time + time, new Invoked { owner = this, methodName = methodName }.Run));
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invokes.RemoveAll(i => i.Value.Target is Invoked v && v.owner == this && v.methodName == methodName);
+        }
+
+        sealed class Invoked
+        {
+            internal MonoBehaviour owner;
+            internal string methodName;
+            internal void Run() { Engine.Call(owner, methodName, null); }
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -578,9 +590,10 @@ namespace UnityEngine
             foreach (MonoBehaviour m in Components().OfType<MonoBehaviour>().Where(Runs).ToList()) Call(m, "OnApplicationPause", paused);
         }
 
-        /// <summary>The app closes: every object is destroyed.</summary>
+        /// <summary>The app closes: the scripts are told, then every object is destroyed.</summary>
         public static void Quit()
         {
+            foreach (MonoBehaviour m in Components().OfType<MonoBehaviour>().Where(Runs).ToList()) Call(m, "OnApplicationQuit", null);
             foreach (GameObject go in Objects().Where(o => o.transform.parent == null)) Object.Destroy(go);
         }
 

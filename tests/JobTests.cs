@@ -21,6 +21,7 @@ public class JobTests : GameTest
         Assert.Equal(DataCode.STAGE_OPEN, main.data_clear[5]);
         Assert.Contains("[AdMob] 320x50 ad ca-app-pub-3940256099942544/6300978111 shown at Bottom", Output);
         Assert.Contains("[Igaworks] init", Output);
+        Assert.Contains("[Igaworks] user " + SystemInfo.deviceUniqueIdentifier, Output);
         Assert.Equal((int)SoundCode.BGM_INDEX.TITLE, SoundCode.checkBGM());
     }
 
@@ -257,6 +258,7 @@ public class JobTests : GameTest
     public void ReviewDialogIsDueAfterTheFirstClearAndItsAnswerCanOpenTheStore()
     {
         Start();
+        UnityEngine.Object.Destroy(DialogManager.Instance.gameObject); // as a scene change may; a new one takes its place
         Tap("START");
         Player.Cell(0);
         Spell(4, 0, 7);
@@ -315,6 +317,13 @@ public class JobTests : GameTest
         float size = GameObject.Find("System/Main Camera").GetComponent<Camera>().orthographicSize;
 
         Assert.Equal(5 * 0.5633803f / (1080f / 1920f), size, 4);
+
+        UnityEngine.Screen.width = 1536;
+        UnityEngine.Screen.height = 2048;
+        Start();
+        UnityEngine.Screen.width = 1080;
+        UnityEngine.Screen.height = 1920;
+        Assert.Equal(5, GameObject.Find("System/Main Camera").GetComponent<Camera>().orthographicSize);
     }
 
     [Fact]

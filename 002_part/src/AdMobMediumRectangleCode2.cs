@@ -32,6 +32,7 @@ public class AdMobMediumRectangleCode2 : MonoBehaviour
         y *= 0.613f;
 
         bannerView = new BannerView(adUnitId, AdSize.MediumRectangle, (int)x, (int)y);
+        bannerView.OnAdLeavingApplication += HandleOnAdLeavingApplication;
 
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();

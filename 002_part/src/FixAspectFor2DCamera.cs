@@ -19,7 +19,7 @@ public class FixAspectFor2DCamera : MonoBehaviour
         orthographicSize = 5; //この数値を弄ればズームイン・ズームアウトを切り変え可能
 
         // 拡張する場合は、画面変更後の縦の長さを算出
-        float magnification = 1 / magRate;
+        float magnification = magRate < 1 ? 1 / magRate : 1;
         // Example: at a 1080x1920 screen the aspect is 0.5625, magRate is about 0.9985, and the
         // size becomes about 5.007.
         camera.orthographicSize = orthographicSize * magnification;

@@ -16,7 +16,7 @@ public class IgaworksAndroidInit : MonoBehaviour {
 		//[유저 식별 값 지정]
 		//해당 값은 특정 시점(로그인이 확인된 이후 시점)에 1회만 지정하셔야 합니다.
 		//로그인 하기 전에 호출 시, 정확하지 않은 통계를 보실 수 있습니다.
-		IgaworksUnityPluginAOS.Common.setUserId("user100001");
+		IgaworksUnityPluginAOS.Common.setUserId(SystemInfo.deviceUniqueIdentifier);
 
 
 		/* ------- 하기 메서드 중 라이브 옵스와 관련된 메서드는 방치/캐주얼/어플 게임에서만 사용하시기 바랍니다. ------- */

@@ -46,6 +46,18 @@ public class IronSourceCode : MonoBehaviour
 		IronSourceEvents.onInterstitialAdClosedEvent += InterstitialAdClosedEvent;
 	}
 
+	//비활성화를 할 때, OnEnable에서 붙인 이벤트 핸들러를 뗌
+	void OnDisable()
+	{
+		IronSourceEvents.onInterstitialAdReadyEvent -= InterstitialAdReadyEvent;
+		IronSourceEvents.onInterstitialAdLoadFailedEvent -= InterstitialAdLoadFailedEvent;
+		IronSourceEvents.onInterstitialAdShowSucceededEvent -= InterstitialAdShowSucceededEvent;
+		IronSourceEvents.onInterstitialAdShowFailedEvent -= InterstitialAdShowFailedEvent;
+		IronSourceEvents.onInterstitialAdClickedEvent -= InterstitialAdClickedEvent;
+		IronSourceEvents.onInterstitialAdOpenedEvent -= InterstitialAdOpenedEvent;
+		IronSourceEvents.onInterstitialAdClosedEvent -= InterstitialAdClosedEvent;
+	}
+
 
 
 	//활성/비활성 처리 ,  함수 호출 시, 비활성화가 되면 비디오가 중단되고, 앱(화면)이 pause일떄는 인터스셜만 비디오가 나옴

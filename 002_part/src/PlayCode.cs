@@ -653,6 +653,7 @@ public class PlayCode : MonoBehaviour
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO1) == true)
             {
                 SoundCode.playSE(0, true);
+                CancelInvoke("invoke_CHECK_ANSWER");
                 popupCheck = false;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupCheck/anim").GetComponent<Animation>(), "popup_out");
             }

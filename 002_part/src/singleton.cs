@@ -9,8 +9,8 @@ public class Singleton<T> : MonoBehaviour where T: MonoBehaviour
     {
         get
         {
-            // After any instance of T is destroyed, Instance returns null for the rest of the run,
-            // so callers must check for null.
+            // Once the application is quitting, Instance returns null, so callers must check for
+            // null.
             if (applicationIsQuitting)
             {
                 return null;
@@ -32,7 +32,7 @@ public class Singleton<T> : MonoBehaviour where T: MonoBehaviour
         }
     }
 
-    public void OnDestroy()
+    public void OnApplicationQuit()
     {
         // The flag is static per T, so it affects every later Instance access for that type.
         applicationIsQuitting = true;
