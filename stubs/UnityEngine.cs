@@ -587,14 +587,20 @@ namespace UnityEngine
 
         public static void Pause(bool paused)
         {
-            foreach (MonoBehaviour m in Components().OfType<MonoBehaviour>().Where(Runs).ToList()) Call(m, "OnApplicationPause", paused);
+            Send("OnApplicationPause", paused);
         }
 
         /// <summary>The app closes: the scripts are told, then every object is destroyed.</summary>
         public static void Quit()
         {
-            foreach (MonoBehaviour m in Components().OfType<MonoBehaviour>().Where(Runs).ToList()) Call(m, "OnApplicationQuit", null);
+            Send("OnApplicationQuit", null);
             foreach (GameObject go in Objects().Where(o => o.transform.parent == null)) Object.Destroy(go);
+        }
+
+        /// <summary>The message to every running script.</summary>
+        static void Send(string methodName, object value)
+        {
+            foreach (MonoBehaviour m in Components().OfType<MonoBehaviour>().Where(Runs).ToList()) Call(m, methodName, value);
         }
 
         static bool Runs(MonoBehaviour m) { return m.enabled && m.gameObject.activeInHierarchy && !m.gameObject.destroyed; }
