@@ -52,7 +52,7 @@ class AndroidZucksInterstitialManager : IZucksInterstitialManager {
         this.interstitial = new AndroidJavaObject ("net.zucks.unity.ZucksInterstitial", new Listener (this));
     }
 
-    public void LoadIntetrstitial (string frameId, string unityVersion, string pluginVersion) {
+    public void LoadInterstitial (string frameId, string unityVersion, string pluginVersion) {
         this.interstitial.Call ("load", frameId, unityVersion, pluginVersion);
     }
 

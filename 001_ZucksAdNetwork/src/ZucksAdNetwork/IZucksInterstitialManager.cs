@@ -40,7 +40,7 @@ interface IZucksInterstitialManager {
     /// <param name="frameId">Frame identifier.</param>
     /// <param name="unityVersion">Unity version.</param>
     /// <param name="pluginVersion">Plugin version.</param>
-    void LoadIntetrstitial(string frameId, string unityVersion, string pluginVersion);  
+    void LoadInterstitial(string frameId, string unityVersion, string pluginVersion);  
 	/// <summary>
 	/// Shows the interstitial.
 	/// </summary>

@@ -111,7 +111,7 @@ public class ZucksAdNetworkInterstitial : MonoBehaviour {
         string frameId = this.frameId.android;
         // The plugin version sent with each request is this fixed string and must be updated along
         // with the plugin.
-        this.interstitialManager.LoadIntetrstitial (frameId, this.unityVersion, "2.1.11");
+        this.interstitialManager.LoadInterstitial (frameId, this.unityVersion, "2.1.11");
     }
 
     /// <summary>
