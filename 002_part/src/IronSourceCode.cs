@@ -98,16 +98,16 @@ public class IronSourceCode : MonoBehaviour
 	{
 		Debug.Log("###:init");
 		// SDK 초기화, 초기화는 한번만 호출, 광고 형식은 스페이스바로 구분
-        string ironAndorid_Key = string.Empty;
+        string ironAndroid_Key = string.Empty;
 
         // GameObject.Find returns null when no object has this name, and GetComponent on it then
         // throws.
-        ironAndorid_Key = GameObject.Find("SdkManageObjects").GetComponent<SdkKeys>().IRON_ANDROID_KEY;
+        ironAndroid_Key = GameObject.Find("SdkManageObjects").GetComponent<SdkKeys>().IRON_ANDROID_KEY;
 
         // Initialization registers banner, interstitial and rewarded video together. The key comes
         // from the SdkKeys component on "SdkManageObjects", and Find throws if that object is
         // missing.
-        IronSource.Agent.init(ironAndorid_Key, IronSourceAdUnits.BANNER, IronSourceAdUnits.INTERSTITIAL, IronSourceAdUnits.REWARDED_VIDEO);
+        IronSource.Agent.init(ironAndroid_Key, IronSourceAdUnits.BANNER, IronSourceAdUnits.INTERSTITIAL, IronSourceAdUnits.REWARDED_VIDEO);
 	}
 
 	//여기서 부터 배너 관련 호출
