@@ -107,7 +107,7 @@ public class InputCode : MonoBehaviour {
 	static float[] input_world_up_y = new float[2];
 	
 	Vector2 tapPoint2D;
-	private Collider2D collition2D;
+	private Collider2D collision2D;
 	RaycastHit2D hit2D;
 	GameObject hitObject2D;
 	int first;
@@ -154,7 +154,7 @@ public class InputCode : MonoBehaviour {
 					// camera so 2D colliders can be tested in world space.
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
 					
-					collition2D = Physics2D.OverlapPoint(tapPoint2D);
+					collision2D = Physics2D.OverlapPoint(tapPoint2D);
 					
 					// Screen coordinates are truncated to whole pixels, while the world
 					// coordinates keep their float values.
@@ -168,7 +168,7 @@ public class InputCode : MonoBehaviour {
 					input_world_now_x[i] = tapPoint2D.x;
 					input_world_now_y[i] = tapPoint2D.y;
 					
-					if(collition2D){
+					if(collision2D){
 						// オブジェクトを取得
 						hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 		
@@ -196,7 +196,7 @@ public class InputCode : MonoBehaviour {
 		
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
 					
-					collition2D = Physics2D.OverlapPoint(tapPoint2D);
+					collision2D = Physics2D.OverlapPoint(tapPoint2D);
 
 					input_now_x[i] = (int)Input.GetTouch(i).position.x;
 					input_now_y[i] = (int)Input.GetTouch(i).position.y;
@@ -204,7 +204,7 @@ public class InputCode : MonoBehaviour {
 					input_world_now_x[i] = tapPoint2D.x;
 					input_world_now_y[i] = tapPoint2D.y;
 
-					if(collition2D){
+					if(collision2D){
 						// オブジェクトを取得
 						hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 						
@@ -232,7 +232,7 @@ public class InputCode : MonoBehaviour {
 		
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
 					
-					collition2D = Physics2D.OverlapPoint(tapPoint2D);
+					collision2D = Physics2D.OverlapPoint(tapPoint2D);
 		
 					input_up_x[i] = (int)Input.GetTouch(i).position.x;
 					input_up_y[i] = (int)Input.GetTouch(i).position.y;
@@ -240,7 +240,7 @@ public class InputCode : MonoBehaviour {
 					input_world_up_x[i] = tapPoint2D.x;
 					input_world_up_y[i] = tapPoint2D.y;
 
-					if(collition2D) {
+					if(collision2D) {
 						// オブジェクトを取得
 						hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 		
@@ -286,7 +286,7 @@ public class InputCode : MonoBehaviour {
 					
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
 					
-					collition2D = Physics2D.OverlapPoint(tapPoint2D);
+					collision2D = Physics2D.OverlapPoint(tapPoint2D);
 					
 					input_down_x[i] = (int)Input.mousePosition.x;
 					input_down_y[i] = (int)Input.mousePosition.y;
@@ -298,7 +298,7 @@ public class InputCode : MonoBehaviour {
 					input_world_now_x[i] = tapPoint2D.x;
 					input_world_now_y[i] = tapPoint2D.y;
 					
-					if(collition2D){
+					if(collision2D){
 						// オブジェクトを取得
 						hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 		
@@ -322,7 +322,7 @@ public class InputCode : MonoBehaviour {
 		
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
 					
-					collition2D = Physics2D.OverlapPoint(tapPoint2D);
+					collision2D = Physics2D.OverlapPoint(tapPoint2D);
 
 					input_now_x[i] = (int)Input.mousePosition.x;
 					input_now_y[i] = (int)Input.mousePosition.y;
@@ -330,7 +330,7 @@ public class InputCode : MonoBehaviour {
 					input_world_now_x[i] = tapPoint2D.x;
 					input_world_now_y[i] = tapPoint2D.y;
 
-					if(collition2D){
+					if(collision2D){
 						// オブジェクトを取得
 						hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 						
@@ -357,7 +357,7 @@ public class InputCode : MonoBehaviour {
 		
 					tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
 					
-					collition2D = Physics2D.OverlapPoint(tapPoint2D);
+					collision2D = Physics2D.OverlapPoint(tapPoint2D);
 		
 					input_up_x[i] = (int)Input.mousePosition.x;
 					input_up_y[i] = (int)Input.mousePosition.y;
@@ -365,7 +365,7 @@ public class InputCode : MonoBehaviour {
 					input_world_up_x[i] = tapPoint2D.x;
 					input_world_up_y[i] = tapPoint2D.y;
 
-					if(collition2D) {
+					if(collision2D) {
 						// オブジェクトを取得
 						hit2D = Physics2D.Raycast(tapPoint2D, -Vector2.up);
 
