@@ -44,8 +44,7 @@ public class AdMobMediumRectangleCode : MonoBehaviour
                                 {
                                     display.Call("getRealSize", size);
                                     display.Call("getMetrics", jdmOBJ);
-                                    float dpi = jdmOBJ.Get<float>("density");
-                                    scale = dpi;
+                                    scale = jdmOBJ.Get<float>("density");
                                 }
                             }
                         }
@@ -58,12 +57,12 @@ public class AdMobMediumRectangleCode : MonoBehaviour
         float y = 0.0f;
 
         //setting y points by banner type
-        bool isAd = false;
+        bool isCenter = false;
         if (index == 2 || index == 3)
         {
-            isAd = true;
+            isCenter = true;
         }
-        if (isAd)
+        if (isCenter)
         {
             y = ((int)(h / scale) - AdSize.MediumRectangle.Height) / 2;
         }
