@@ -70,7 +70,7 @@ public class IntroCode : MonoBehaviour
         }
 
         //!< サウンド
-        if (SoundCode.checkBGM() != 0)
+        if (SoundCode.checkBGM() != (int)SoundCode.BGM_INDEX.TITLE)
             SoundCode.playBGM((int)SoundCode.BGM_INDEX.TITLE, true);
     }
     /// <summary>

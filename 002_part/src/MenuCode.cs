@@ -162,7 +162,7 @@ public class MenuCode : MonoBehaviour{
 		updateCounter();
 
 		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_BACK)){
-			SoundCode.playSE(0, true);
+			SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 			mainProcessCode.setChangeState(mainProcessCode.STATE_INTRO, 1);
 		}
@@ -171,7 +171,7 @@ public class MenuCode : MonoBehaviour{
 		ret = mainProcessCode.checkUIButtonInput();
 Debug.Log(ret);
 		if(ret != -1){
-			SoundCode.playSE(0, true);
+			SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 			mainProcessCode.stage_selected = ret;
 

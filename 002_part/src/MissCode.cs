@@ -162,7 +162,7 @@ public class MissCode : MonoBehaviour{
 
 		if(popupShow){
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_BACK) || mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				popupShow = false;
 				mainProcessCode.hideRectangle();
@@ -188,7 +188,7 @@ public class MissCode : MonoBehaviour{
 			}
 		}else if(popupAnswerCheck){
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				popupAnswerCheck = false;
 				mainProcessCode.setAnimation(objectMissBase.transform.Find("popupAnswerCheck/anim").GetComponent<Animation>(), "popup_out");
@@ -208,7 +208,7 @@ public class MissCode : MonoBehaviour{
 			// Both YES and CLOSE are checked in the same frame. After YES clears popupAnswerCheck,
 			// CLOSE would still run on that frame if it is also reported.
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				popupAnswerCheck = false;
 				mainProcessCode.setAnimation(objectMissBase.transform.Find("popupAnswerCheck/anim").GetComponent<Animation>(), "popup_out");
@@ -216,7 +216,7 @@ public class MissCode : MonoBehaviour{
 			}
 		}else if(popupQA){
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				mainProcessCode.hideRectangle();
 				// YES and NO differ only in qa_select, which sets the echoed answer text.
@@ -234,7 +234,7 @@ public class MissCode : MonoBehaviour{
 			}
 
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				mainProcessCode.hideRectangle();
 				qa_count  ++;
@@ -251,7 +251,7 @@ public class MissCode : MonoBehaviour{
 			}
 		}else if(popupQANext){
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NEXT) || mainProcessCode.checkInput(InputCode.INPUT_BUTTON_END)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				// Finishing all QA_USE_MAX answers unlocks the answer by moving to the success
 				// state. Earlier answers loop back to a new question.
@@ -276,7 +276,7 @@ public class MissCode : MonoBehaviour{
 			}
 		}else if(popupLine1){
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_CLOSE)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				popupLine1 = false;
 				mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent<Animation>(), "popup_out");
@@ -286,7 +286,7 @@ public class MissCode : MonoBehaviour{
 			}
 
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_LINK)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				popupLine1 = false;
 				mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent<Animation>(), "popup_out");
@@ -297,7 +297,7 @@ public class MissCode : MonoBehaviour{
 			}
 
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_COMPLETE)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				popupLine1 = false;
 				mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent<Animation>(), "popup_out");
@@ -319,7 +319,7 @@ public class MissCode : MonoBehaviour{
 			}
 		}else if(popupLine2){
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_CLOSE)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				popupLine2 = false;
 				mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine2/anim").GetComponent<Animation>(), "popup_out");
@@ -329,20 +329,20 @@ public class MissCode : MonoBehaviour{
 			}
 
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_COPY)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 				GameObject.Find("UniClipboardCode").SendMessage("set", DataCode.LINE_APP_NAME);
 				// The message and button label are passed as one comma-separated string and split
 				// in NativeDialogCode.
 				GameObject.Find("NativeDialogCode").SendMessage("showDialogLineCopy", "コピーしました。,OK");
 			}
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_KEYGET)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				Application.OpenURL("https://line.me/R/ti/p/%40example0000");
 			}
 		}else if(popupLineError){
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				popupLineError = false;
 				mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLineError/anim").GetComponent<Animation>(), "popup_out");
@@ -352,19 +352,19 @@ public class MissCode : MonoBehaviour{
 			}
 		}else{
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_HOME)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				mainProcessCode.hideRectangle();
 				mainProcessCode.setChangeState(mainProcessCode.STATE_MENU, 0);
 			}
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHARE)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				//共有を呼び出す
 				mainProcessCode.shareCall(1, mainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID(mainProcessCode.stage_selected + mainProcessCode.first_index));
 			}
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_RETRY)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				mainProcessCode.hideRectangle();
 
@@ -374,7 +374,7 @@ public class MissCode : MonoBehaviour{
 				mainProcessCode.setChangeState(mainProcessCode.STATE_PLAY, 0);
 			}
 			if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_ANSWER)){
-				SoundCode.playSE(0, true);
+				SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
 				// With USE_LINE on, a saved keyword goes straight to the answer; otherwise the
 				// survey confirmation is shown.

@@ -446,18 +446,18 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 popupConfig = false;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupConfig/anim").GetComponent<Animation>(), "popup_out");
             }
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_REVIEW) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 mainProcessCode.reviewCall();
             }
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHARE) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 mainProcessCode.shareCall(0, mainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID(mainProcessCode.stage_selected + mainProcessCode.first_index));
             }
             // The ON button is shown while sound is on, so tapping it mutes. The click sound plays
@@ -469,7 +469,7 @@ public class PlayCode : MonoBehaviour
                 SoundCode.setSEVolume(mainProcessCode.data_volume);
                 mainProcessCode.saveData();
                 setStatusPopupConfig();
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
             }
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SOUND_OFF) == true)
             {
@@ -478,7 +478,7 @@ public class PlayCode : MonoBehaviour
                 SoundCode.setSEVolume(mainProcessCode.data_volume);
                 mainProcessCode.saveData();
                 setStatusPopupConfig();
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
             }
         }
         else if(popupHintCheck == true)
@@ -488,13 +488,13 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 popupHintCheck = false;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupHintCheck/anim").GetComponent<Animation>(), "popup_out");
             }
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 popupHintCheck = false;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupHintCheck/anim").GetComponent<Animation>(), "popup_out");
                 // hint_type 0 starts the survey at question one. Types 1 and 2 open hint 2 right
@@ -529,7 +529,7 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 popupHint1 = false;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupHint1/anim").GetComponent<Animation>(), "popup_out");
             }
@@ -541,7 +541,7 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 popupHint2 = false;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupHint2/anim").GetComponent<Animation>(), "popup_out");
             }
@@ -555,7 +555,7 @@ public class PlayCode : MonoBehaviour
             {
                 // YES and NO differ only in qa_select, which picks the echoed answer text. Both
                 // count toward QA_USE_MAX.
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
                 mainProcessCode.hideRectangle();
 
@@ -576,7 +576,7 @@ public class PlayCode : MonoBehaviour
             }
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
                 mainProcessCode.hideRectangle();
 
@@ -601,7 +601,7 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NEXT) == true || mainProcessCode.checkInput(InputCode.INPUT_BUTTON_END) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
 
                 if(qa_count >= DataCode.QA_USE_MAX)
                 {
@@ -652,7 +652,7 @@ public class PlayCode : MonoBehaviour
             }
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO1) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 CancelInvoke("invoke_CHECK_ANSWER");
                 popupCheck = false;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupCheck/anim").GetComponent<Animation>(), "popup_out");
@@ -775,13 +775,13 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 popupCheck = true;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupCheck/anim").GetComponent<Animation>(), "popup_in");
             }
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 // Undoes the most recently filled slot. show_word_last_index is only updated on
                 // placement, so after one undo it still points at the slot just emptied; the guard
                 // keeps a second NO tap from freeing input tile 0 through that slot's reset index.
@@ -797,7 +797,7 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_HINT1) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 popupHint1 = true;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupHint1/anim").GetComponent<Animation>(), "popup_in");
             }
@@ -807,7 +807,7 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_HINT2) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 // Hint 2 opens freely if it was already seen for this stage, or while the
                 // free-view count is below REVIEW_HINT_COUNT. After that the survey gate is shown.
                 // hint_type is always set to 0 here, so review and share never act as the gate
@@ -840,7 +840,7 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CONFIG) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 setStatusPopupConfig();
                 popupConfig = true;
                 mainProcessCode.setAnimation(objectPlayBase.transform.Find("popupConfig/anim").GetComponent<Animation>(), "popup_in");
@@ -851,7 +851,7 @@ public class PlayCode : MonoBehaviour
             //-------------------------------------------------
             if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_BACK) == true)
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE((int)SoundCode.SE_INDEX.OK, true);
                 // Leaves for the menu without saving progress. Placed tiles are rebuilt on the
                 // next init().
                 mainProcessCode.setChangeState(mainProcessCode.STATE_MENU, 0);
