@@ -196,7 +196,7 @@ Debug.Log("-----stage:" + mainProcessCode.stage_selected);
 			}
 
 			++ counter;
-			counter_timer = 0.3f;;
+			counter_timer = 0.3f;
 		}
 	}
 }
